@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene, builds the GameObjects it needs and wires their fields as the
+/// inspector would, then runs the player loop at 60 frames a second.
+/// </summary>
+public abstract class SceneTest {
+	protected const float Frame = 1f / 60f;
+
+	protected SceneTest () {
+		Player.Clear ();
+	}
+
+	protected static GameObject Obj (bool active = true) {
+		var go = new GameObject ("obj");
+		go.SetActive (active);
+		return go;
+	}
+
+	protected static T Add<T> () where T : Component, new () => Obj ().AddComponent<T> ();
+
+	protected static GameObject[] Objs (int count, bool active = true) {
+		var objs = new GameObject[count];
+		for (int i = 0; i < count; i++) objs [i] = Obj (active);
+		return objs;
+	}
+
+	protected static void Run (float seconds) {
+		for (int i = (int)Math.Round (seconds / Frame); i > 0; i--) Player.Step (Frame);
+	}
+
+	/// <summary>Presses a button for one frame.</summary>
+	protected static void Press (string button) {
+		Input.PressButton (button);
+		Player.Step (Frame);
+	}
+
+	/// <summary>Holds an axis for one frame, then lets go for one.</summary>
+	protected static void Push (string axis, float value) {
+		Input.SetAxis (axis, value);
+		Player.Step (Frame);
+		Input.SetAxis (axis, 0f);
+		Player.Step (Frame);
+	}
+
+	protected static AudioClip Clip (float seconds) => AudioClip.Create ("clip", (int)(seconds * 1000), 1, 1000, false);
+
+	protected static AudioSource Source (float seconds = 1f) {
+		var source = Add<AudioSource> ();
+		source.playOnAwake = false;
+		source.clip = Clip (seconds);
+		return source;
+	}
+
+	protected static Text Label () => Add<Text> ();
+
+	/// <summary>The shared fader, with blank eye frames and backdrop.</summary>
+	protected static FaderOverarchingScript Fader () {
+		var fader = Add<FaderOverarchingScript> ();
+		fader.ThisMaterial = new Material (Shader.Find ("Unlit/Transparent"));
+		fader.BackDrop = new Texture2D (1, 1);
+		fader.TexSwap = fader.gameObject.AddComponent<TextureSwapAnimatorNew> ();
+		fader.TexSwap.ThisMaterial = fader.ThisMaterial;
+		fader.TexSwap.frames = new[] { new Texture2D (1, 1), new Texture2D (1, 1) };
+		return fader;
+	}
+}
