@@ -74,12 +74,13 @@ public class ExplodeSequence : MonoBehaviour {
 			EyeAnimation.enabled = false;
 
 			GlitchCycleTimer += Time.deltaTime;
-			// Advances the glitch frame every 0.04 seconds, wrapping to the start.
+			// Advances the glitch frame every 0.04 seconds, wrapping to the start, and puts it on the eye.
 			if (GlitchCycleTimer > 0.04f) {
 				GlitchCycle++;
 				if (GlitchCycle >= EyesGlitch.Length) {
 					GlitchCycle = 0;
 				}
+				EyeFilter.mesh = EyesGlitch [GlitchCycle];
 				GlitchCycleTimer = 0f;
 			}
 

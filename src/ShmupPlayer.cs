@@ -70,7 +70,7 @@ public class ShmupPlayer : MonoBehaviour
                 }
             }
 
-            // TicToc counts up to about 0.08 s and then wraps to zero.
+            // TicToc counts up to about 0.08 s, then wraps to zero and the ship fires.
             if (TicToc < 0.08)
             {
                 TicToc += Time.deltaTime;
@@ -78,6 +78,7 @@ public class ShmupPlayer : MonoBehaviour
             else
             {
                 TicToc = 0.0f;
+                Fire();
             }
         }
     }
