@@ -68,4 +68,26 @@ public abstract class SceneTest {
 		fader.TexSwap.frames = new[] { new Texture2D (1, 1), new Texture2D (1, 1) };
 		return fader;
 	}
+
+	/// <summary>The desk menu with five arrows two units apart and five devices, the arrow on the eye.</summary>
+	protected static MainDeskMenu Desk (FaderOverarchingScript fader) {
+		var desk = Add<MainDeskMenu> ();
+		desk.CamTrans = Obj ().transform;
+		desk.Arrows = Objs (5);
+		for (int i = 0; i < 5; i++) {
+			desk.Arrows [i].AddComponent<MeshRenderer> ();
+			desk.Arrows [i].transform.position = new Vector3 (2f * i, 0f, 0f);
+		}
+		desk.CurrentArrow = 2;
+		desk.ScrollSpeed = 3f;
+		desk.Devices = Objs (5, false);
+		desk.BGM = Obj ();
+		desk.DeviceTried = new bool[5];
+		desk.FaderScript = fader;
+		desk.ArrowKeyDisplay = Obj ();
+		desk.ConfirmAudio = Source ();
+		desk.SFX = new[] { Clip (0.1f), Clip (0.1f) };
+		desk.BGMAudio = Source ();
+		return desk;
+	}
 }
