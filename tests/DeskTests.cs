@@ -16,12 +16,6 @@ public class DeskTests : SceneTest {
 		return desk;
 	}
 
-	/// <summary>A button read in FixedUpdate: the frame holds one fixed step.</summary>
-	static void PressOnFixedStep (string button) {
-		Input.PressButton (button);
-		Player.Step (Player.FixedStep);
-	}
-
 	void AssertBackAtTheDesk (GameObject device, int slot) {
 		Assert.True (desk.gameObject.activeSelf);
 		Assert.False (device.activeSelf);
@@ -93,7 +87,8 @@ public class DeskTests : SceneTest {
 		Run (0.2f);
 		Assert.True (mp3.BackOutDisplay.activeSelf);
 
-		PressOnFixedStep ("Button2");
+		Input.PressButton ("Button2");
+		FixedFrame ();
 		Assert.True (mp3.BackoutSound.isPlaying);
 		Run (1.1f);
 		AssertBackAtTheDesk (mp3.gameObject, 0);

@@ -39,6 +39,9 @@ public abstract class SceneTest {
 		Player.Step (Frame);
 	}
 
+	/// <summary>A frame that holds exactly one fixed step, for what FixedUpdate and contacts read.</summary>
+	protected static void FixedFrame () => Player.Step (Player.FixedStep);
+
 	/// <summary>Holds an axis for one frame, then lets go for one.</summary>
 	protected static void Push (string axis, float value) {
 		Input.SetAxis (axis, value);
