@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Point, Bilinear }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	[AttributeUsage (AttributeTargets.Class)]
