@@ -44,7 +44,9 @@ public class StoryTests : SceneTest {
 		pause.PauseMenu = Obj (false);
 		var playing = Source (10f);
 		playing.Play ();
-		var stopped = Source (10f);
+		var pausedBefore = Source (10f);
+		pausedBefore.Play ();
+		pausedBefore.Pause ();
 		var spinner = Add<Spinner> ();
 		spinner.AddRotation = new Vector3 (0f, 0f, 90f);
 
@@ -60,7 +62,7 @@ public class StoryTests : SceneTest {
 
 		Press ("PauseButton");
 		Assert.True (playing.isPlaying);
-		Assert.False (stopped.isPlaying);
+		Assert.False (pausedBefore.isPlaying);
 		Assert.False (pause.PauseMenu.activeSelf);
 		Assert.Equal (1f, Time.timeScale);
 		Assert.Equal (1f, AudioListener.volume);

@@ -21,7 +21,8 @@ namespace UnityEngine {
 		}
 
 		static GameObject Copy (GameObject original, Dictionary<object, object> map) {
-			var copy = new GameObject (original.name) { tag = original.tag, activeSelf = original.activeSelf };
+			var copy = new GameObject (original.name) { tag = original.tag };
+			copy.SetActive (original.activeSelf);
 			map [original] = copy;
 			map [original.transform] = copy.transform;
 			copy.transform.localPosition = original.transform.localPosition;
@@ -75,7 +76,7 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> scene = new List<GameObject> ();
 		internal readonly List<Component> components = new List<Component> ();
 		public string tag = "Untagged";
-		public bool activeSelf = true;
+		public bool activeSelf { get; private set; } = true;
 
 		public GameObject (string name) {
 			this.name = name;
