@@ -33,9 +33,8 @@ namespace UnityEngine {
 		}
 
 		static void Send (Collider2D self, Collider2D other) {
-			var scripts = self.gameObject.components.FindAll (c => c is MonoBehaviour).ConvertAll (c => (Behaviour)c);
-			if (self.isTrigger || other.isTrigger) Player.Each (scripts, "OnTriggerEnter2D", other);
-			else Player.Each (scripts, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject });
+			if (self.isTrigger || other.isTrigger) Player.Send (self.gameObject, "OnTriggerEnter2D", other);
+			else Player.Send (self.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject });
 		}
 	}
 }

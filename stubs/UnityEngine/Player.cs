@@ -74,9 +74,7 @@ namespace UnityEngine {
 
 			foreach (var b in behaviours)
 				if (b is Camera cam && cam.isLive)
-					foreach (var m in cam.gameObject.components.ToArray ())
-						if (m is MonoBehaviour mb && mb.isLive && started.Contains (mb))
-							Call (mb, "OnRenderImage", new RenderTexture (cam.pixelWidth, cam.pixelHeight, 24), new RenderTexture (cam.pixelWidth, cam.pixelHeight, 24));
+					Send (cam.gameObject, "OnRenderImage", new RenderTexture (cam.pixelWidth, cam.pixelHeight, 24), new RenderTexture (cam.pixelWidth, cam.pixelHeight, 24));
 
 			foreach (var b in behaviours)
 				if (b is AudioSource source) source.Advance (seconds);
@@ -93,10 +91,14 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Calls a message on each behaviour that is live and started, as Unity does.</summary>
-		internal static void Each (List<Behaviour> behaviours, string message, params object[] args) {
+		static void Each (List<Behaviour> behaviours, string message, params object[] args) {
 			foreach (var b in behaviours)
 				if (b.isLive && started.Contains (b)) Call (b, message, args);
 		}
+
+		/// <summary>Calls a message on the scripts of one object.</summary>
+		internal static void Send (GameObject go, string message, params object[] args) =>
+			Each (go.components.FindAll (c => c is MonoBehaviour).ConvertAll (c => (Behaviour)c), message, args);
 
 		static void Call (Behaviour b, string message, params object[] args) {
 			var m = b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
