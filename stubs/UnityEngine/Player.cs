@@ -41,7 +41,6 @@ namespace UnityEngine {
 		/// <summary>Runs one frame that lasts the given real seconds.</summary>
 		public static void Step (float seconds) {
 			if (HasQuit) return;
-			Input.down.Clear ();
 			Input.down.UnionWith (Input.pressed);
 			Input.pressed.Clear ();
 
@@ -79,15 +78,12 @@ namespace UnityEngine {
 			foreach (var b in behaviours)
 				if (b is AudioSource source) source.Advance (seconds);
 
-			foreach (var go in destroyed.ToArray ()) Remove (go);
+			foreach (var go in destroyed) {
+				Prefab (go);
+				go.transform.SetParent (null, true);
+			}
 			destroyed.Clear ();
 			Input.down.Clear ();
-		}
-
-		static void Remove (GameObject go) {
-			GameObject.scene.Remove (go);
-			foreach (Transform child in go.transform) Remove (child.gameObject);
-			if (go.transform.parentTransform != null) go.transform.SetParent (null, true);
 		}
 
 		/// <summary>Calls a message on each behaviour that is live and started, as Unity does.</summary>
