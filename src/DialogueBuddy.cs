@@ -189,8 +189,8 @@ public class DialogueBuddy : MonoBehaviour {
 
 		//Check it if the relevant flag's up
 		if ((CheckForChoices)) {
-			//Shift up if it exists
-			for (int a = 0; a < 3; a++) {
+			//Shift up if it exists, unless the stick went up: the pass below shifts that way
+			for (int a = 0; a < 3 && Input.GetAxis ("Vertical") <= 0.5f; a++) {
 				for (int i = 0; i < 4; i++) {
 					if (i == MultiChoiceSelection) {
 						if (ChoiceRemember [i]) {

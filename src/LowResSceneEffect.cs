@@ -82,7 +82,7 @@ public class LowResSceneEffect : MonoBehaviour
         ClearRT(tempRT);
 
         cam.cullingMask = specialLayer.value;
-        cam.clearFlags = CameraClearFlags.Color;
+        cam.clearFlags = CameraClearFlags.Nothing;
         cam.Render();
 
         if (transMat == null)

@@ -67,7 +67,7 @@ public class MP3PlayerScript : MonoBehaviour
     }
 
 
-    void FixedUpdate ()
+    void Update ()
     {
         if (BackOutBool == true)
         {

@@ -24,11 +24,12 @@ public class Skye_GameMaster : MonoBehaviour
     public bool LoadingToDesk;
     public AudioSource BackoutSound;
     public bool OnAwake = true;
+    float RoundTime;
 
     // Start is called before the first frame update
     void Start()
     {
-
+        RoundTime = Timer;
     }
 
     void AllowBackOut()
@@ -73,9 +74,10 @@ public class Skye_GameMaster : MonoBehaviour
     void Update()
     {
         // Runs on the first frame and after every return from the desk. It starts the fade from
-        // black and clears the back-out latch.
+        // black, restarts the round's time and clears the back-out latch.
         if (OnAwake)
         {
+            Timer = RoundTime;
             FaderScript.Phase = 0;
             FaderScript.HoldPhase = false;
             FaderScript.FadeFromBlack();

@@ -20,8 +20,8 @@ public class Subtitles : MonoBehaviour
     void Start()
     {
         // Each line is a four-character count, one separator, then the text from index 5.
-        // SplitSectionTimes must already have a slot per line.
-        SplitSection = SubtitleFile.text.Split('\n');
+        // SplitSectionTimes must already have a slot per line; a final newline ends the last line.
+        SplitSection = SubtitleFile.text.TrimEnd('\n').Split('\n');
         for (int i = 0; i < SplitSection.Length; i++)
         {
             SplitSectionTimes[i] = float.Parse(SplitSection[i].Substring(0, 4));

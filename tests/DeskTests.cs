@@ -87,8 +87,7 @@ public class DeskTests : SceneTest {
 		Run (0.2f);
 		Assert.True (mp3.BackOutDisplay.activeSelf);
 
-		Input.PressButton ("Button2");
-		FixedFrame ();
+		Press ("Button2");
 		Assert.True (mp3.BackoutSound.isPlaying);
 		Run (1.1f);
 		AssertBackAtTheDesk (mp3.gameObject, 0);

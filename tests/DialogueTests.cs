@@ -119,6 +119,12 @@ public class DialogueTests : SceneTest {
 			Assert.Equal (round + 1, System.Array.FindAll (eye.MultiChoices, c => c.text == "").Length);
 			Assert.Equal (string.Empty, eye.MultiChoices [1].text);
 			Assert.False (eye.ChoiceRemember [eye.MultiChoiceSelection]);
+			if (round == 0) {
+				Push ("Vertical", -1f);
+				Assert.Equal (2, eye.MultiChoiceSelection);
+				Push ("Vertical", 1f);
+				Assert.Equal (0, eye.MultiChoiceSelection);
+			}
 		}
 
 		Assert.Equal ("SetOff", eye.Section.name);

@@ -18,7 +18,7 @@ public class EffectsTests : SceneTest {
 		Assert.Equal ("Scene Effect Camera Host", hosts [0].name);
 		Assert.False (helper.enabled);
 		Assert.Equal (256, helper.cullingMask);
-		Assert.Equal (CameraClearFlags.Color, helper.clearFlags);
+		Assert.Equal (CameraClearFlags.Nothing, helper.clearFlags);
 		Assert.Equal (320, helper.targetTexture.width);
 
 		var lowRes = RenderTexture.GetTemporary (40, 20);

@@ -110,6 +110,11 @@ public class HeartGameTests : SceneTest {
 		Assert.True (desk.gameObject.activeSelf);
 		Assert.False (game.A2600.activeSelf);
 		Assert.True (desk.DeviceTried [1]);
+
+		desk.gameObject.SetActive (false);
+		game.A2600.SetActive (true);
+		Run (1.1f);
+		Assert.True (game.FullGame.activeSelf);
 	}
 
 	[Fact]

@@ -65,7 +65,7 @@ public class OpeningTests : SceneTest {
 	[Fact]
 	public void EachSubtitleLineShowsForItsCountOverSixtySecondsThenTheSubtitlesHide () {
 		var subtitles = Add<Subtitles> ();
-		subtitles.SubtitleFile = new TextAsset ("0060 First line\n0030 Second line");
+		subtitles.SubtitleFile = new TextAsset ("0060 First line\n0030 Second line\n");
 		subtitles.SplitSectionTimes = new float[2];
 		subtitles.SubtitleDisplay = Label ();
 
