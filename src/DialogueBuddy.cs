@@ -112,10 +112,10 @@ public class DialogueBuddy : MonoBehaviour {
 	void LoadFile () {
 		CurrentBit = 0;
 		if (CurrentMode == Modes.MultipleChoice) {
-			SplitSection = Section.text.Split ("-" [0]);
+			SplitSection = Section.text.Split ('-');
 
 		} else {
-			SplitSection = Section.text.Split ("\n" [0]);
+			SplitSection = Section.text.Split ('\n');
 		}
 	}
 		
