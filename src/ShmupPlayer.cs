@@ -22,7 +22,7 @@ public class ShmupPlayer : MonoBehaviour
 
     private void Fire()
     {
-        Instantiate(Bullet, new Vector3(trans.position.x, trans.position.y, trans.position.z), new Quaternion(trans.rotation.x + 90, trans.rotation.y, trans.rotation.z, trans.rotation.w));
+        Instantiate(Bullet, trans.position, new Quaternion(trans.rotation.x + 90, trans.rotation.y, trans.rotation.z, trans.rotation.w));
     }
 
     // Update is called once per frame
